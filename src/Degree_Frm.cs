@@ -107,9 +107,7 @@ namespace BrineTo
         private void btn_save_Click(object sender, EventArgs e)
         {
             this.dbs.connect();
-            // Supplies only degree and reshte, in the table's column order. The ID is never given
-            // here.
-            this.dbs.docommand(string.Concat(new object[] { "Insert Into TblDegree Values(N'", Quote(this.com_madrak.Text), "',N'", Quote(this.txt_reshte.Text), "')" }));
+            this.dbs.docommand(string.Concat(new object[] { "Insert Into TblDegree(degree,reshte) Values(N'", Quote(this.com_madrak.Text), "',N'", Quote(this.txt_reshte.Text), "')" }));
             this.dbs.disconnect();
             this.FullGrid();
             this.Enable_Btn();
@@ -169,8 +167,9 @@ namespace BrineTo
             {
                 this.RowIndex();
                 // Closes only after RowIndex filled the public id and text fields, so the opening
-                // form can read the pick. If RowIndex throws, the form stays open.
-                base.Close();
+                // form can read the pick. If RowIndex throws, the form stays open. The close waits
+                // until the grid has finished its double-click, which under Mono still reads the grid.
+                base.BeginInvoke(new MethodInvoker(base.Close));
             }
             catch (Exception)
             {

@@ -128,7 +128,7 @@ namespace BrineTo
         private void btn_save_Click(object sender, EventArgs e)
         {
             this.dbs.connect();
-            this.dbs.docommand("Insert Into TblLogin Values(N'" + Sql(this.txt_fname.Text) + "',N'" + Sql(this.txt_lname.Text) + "','" + Sql(this.txt_username.Text) + "','" + Sql(this.txt_password.Text) + "')");
+            this.dbs.docommand("Insert Into TblLogin(fname,lname,username,password) Values(N'" + Sql(this.txt_fname.Text) + "',N'" + Sql(this.txt_lname.Text) + "','" + Sql(this.txt_username.Text) + "','" + Sql(this.txt_password.Text) + "')");
             this.dbs.disconnect();
             this.empty();
             this.Enable_Btn();
