@@ -74,8 +74,8 @@ namespace BrineTo
             if (MessageBox.Show("کاربر محترم آیا مطمئن به حذف مدرک تحصیلی مورد نظر می باشید؟", "هشدار", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
                 this.dbs.connect();
-                // If no row was picked, id is null and the literal becomes ID='', so no row
-                // matches.
+                // If no row was picked since the fields were last cleared, id is null and the
+                // literal becomes ID='', so no row matches.
                 this.dbs.docommand("Delete From TblDegree Where ID='" + Quote(this.id) + "'");
                 this.dbs.disconnect();
                 this.FullGrid();
@@ -86,6 +86,11 @@ namespace BrineTo
 
         private void btn_edit_Click(object sender, EventArgs e)
         {
+            if (this.id == null)
+            {
+                MessageBox.Show("کاربر محترم ابتدا مدرک تحصیلی مورد نظر را از جدول انتخاب کنید", "هشدار", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             this.dbs.connect();
             this.dbs.docommand(string.Concat(new object[] { "Update TblDegree Set degree=N'", Quote(this.com_madrak.Text), "',reshte=N'", Quote(this.txt_reshte.Text), "' Where ID='", Quote(this.id), "'" }));
             this.dbs.disconnect();
@@ -137,9 +142,10 @@ namespace BrineTo
         public void empty()
         {
             // Clearing txt_search raises its TextChanged, which requeries the grid. The level in
-            // com_madrak is kept.
+            // com_madrak is kept; the picked row's id is dropped, so Edit and Delete need a new pick.
             this.txt_reshte.Text = null;
             this.txt_search.Text = null;
+            this.id = null;
         }
 
         public void FullGrid()

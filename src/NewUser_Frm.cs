@@ -59,6 +59,7 @@ namespace BrineTo
             this.txt_password.Text = null;
             this.txt_repassword.Text = null;
             this.txt_username.Text = null;
+            this.id = null;
         }
 
         public void Enable_Btn()
@@ -118,6 +119,16 @@ namespace BrineTo
 
         private void btn_edit_Click(object sender, EventArgs e)
         {
+            if (this.id == null)
+            {
+                MessageBox.Show("ابتدا کاربر مورد نظر را از جدول انتخاب کنید", "هشدار", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            if (this.txt_password.Text != this.txt_repassword.Text)
+            {
+                MessageBox.Show("رمز عبور و تکرار آن یکسان نیست", "هشدار", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             this.dbs.connect();
             this.dbs.docommand("Update TblLogin Set fname=N'" + Sql(this.txt_fname.Text) + "',lname=N'" + Sql(this.txt_lname.Text) + "',username=N'" + Sql(this.txt_username.Text) + "',password=N'" + Sql(this.txt_password.Text) + "' Where ID='" + Sql(this.id) + "'");
             this.dbs.disconnect();
@@ -127,6 +138,11 @@ namespace BrineTo
 
         private void btn_save_Click(object sender, EventArgs e)
         {
+            if (this.txt_password.Text != this.txt_repassword.Text)
+            {
+                MessageBox.Show("رمز عبور و تکرار آن یکسان نیست", "هشدار", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             this.dbs.connect();
             this.dbs.docommand("Insert Into TblLogin(fname,lname,username,password) Values(N'" + Sql(this.txt_fname.Text) + "',N'" + Sql(this.txt_lname.Text) + "','" + Sql(this.txt_username.Text) + "','" + Sql(this.txt_password.Text) + "')");
             this.dbs.disconnect();
@@ -158,6 +174,7 @@ namespace BrineTo
             this.Gridview_User.Columns[3].Width = 110;
             this.Gridview_User.Columns[4].Width = 110;
             this.Gridview_User.Columns[0].Visible = false;
+            this.Gridview_User.Columns[4].Visible = false;
         }
 
         private void InitializeComponent()

@@ -67,7 +67,7 @@ namespace BrineTo.Tests
         }
 
         [Fact]
-        public void EditChangesTheSelectedRow()
+        public void EditChangesTheSelectedRowAndThenNeedsANewPick()
         {
             Degree("لیسانس", "کامپیوتر");
             Degree("دیپلم", "ریاضی");
@@ -78,7 +78,10 @@ namespace BrineTo.Tests
             this.Press(form, "btn_edit");
             Assert.Equal(new[] { "لیسانس|کامپیوتر", "دکتری|فیزیک" }, Rows(AllRows));
             Assert.Equal("فیزیک", Grid(form)[2, 1].Value);
-            Assert.Equal(new[] { "پیغام" }, this.dialogs);
+            this.Press(form, "btn_edit");
+            this.Press(form, "btn_delete", DialogResult.Yes);
+            Assert.Equal(new[] { "لیسانس|کامپیوتر", "دکتری|فیزیک" }, Rows(AllRows));
+            Assert.Equal(new[] { "پیغام", "هشدار", "هشدار" }, this.dialogs);
         }
 
         [Fact]
@@ -134,7 +137,7 @@ namespace BrineTo.Tests
         public void DoubleClickPicksTheRowAndTheProgramPrintsIt()
         {
             Degree("لیسانس", "کامپیوتر");
-            Degree("دیپلم", "ریاضی");
+            Degree("حوزوی", "ریاضی");
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
@@ -157,7 +160,7 @@ namespace BrineTo.Tests
                 timer.Dispose();
                 Console.SetOut(console);
             }
-            Assert.Equal(new[] { "2", "دیپلم", "ریاضی", "" }, output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+            Assert.Equal(new[] { "2", "حوزوی", "ریاضی", "" }, output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None));
         }
     }
 }

@@ -42,6 +42,7 @@ namespace BrineTo.Tests
             DataGridView grid = Grid(this.Open<Newuser_Frm>());
             Assert.Equal(2, grid.Rows.Count);
             Assert.False(grid.Columns[0].Visible);
+            Assert.False(grid.Columns[4].Visible);
             Assert.Equal(new[] { "نام", "نام خانوادگی", "نام کاربری", "رمز عبور" }, new[] { 1, 2, 3, 4 }.Select(i => grid.Columns[i].HeaderText));
             Assert.Equal("maryam", grid[3, 1].Value);
         }
@@ -52,13 +53,16 @@ namespace BrineTo.Tests
             Newuser_Frm form = this.Open<Newuser_Frm>();
             this.Press(form, "btn_new");
             Assert.Equal(new[] { false, true, false, false }, Buttons(form));
+            Type(form, "علی", "رضایی", "ali", "123", "124");
+            this.Press(form, "btn_save");
+            Assert.Empty(Rows(AllRows));
             Type(form, "علی", "رضایی", "ali", "123", "123");
             this.Press(form, "btn_save");
             Assert.Equal(new[] { "علی|رضایی|ali|123" }, Rows(AllRows));
             Assert.Equal(new[] { "", "", "", "", "" }, Texts(form));
             Assert.Equal("ali", Grid(form)[3, 0].Value);
             Assert.Equal(new[] { true, false, true, true }, Buttons(form));
-            Assert.Equal(new[] { "پیغام" }, this.dialogs);
+            Assert.Equal(new[] { "هشدار", "پیغام" }, this.dialogs);
         }
 
         [Fact]
@@ -80,9 +84,12 @@ namespace BrineTo.Tests
             Raise(Grid(form), 1, "OnClick", EventArgs.Empty);
             Type(form, "مریم", "O'Neil", "mary", "789");
             this.Press(form, "btn_edit");
+            Assert.Equal(new[] { "علی|رضایی|ali|123", "مریم|احمدی|maryam|456" }, Rows(AllRows));
+            Type(form, "مریم", "O'Neil", "mary", "789", "789");
+            this.Press(form, "btn_edit");
             Assert.Equal(new[] { "علی|رضایی|ali|123", "مریم|O'Neil|mary|789" }, Rows(AllRows));
             Assert.Equal("mary", Grid(form)[3, 1].Value);
-            Assert.Equal(new[] { "پیغام" }, this.dialogs);
+            Assert.Equal(new[] { "هشدار", "پیغام" }, this.dialogs);
         }
 
         [Fact]
@@ -100,16 +107,21 @@ namespace BrineTo.Tests
         }
 
         [Fact]
-        public void RefreshClearsAndListsEveryRow()
+        public void RefreshClearsAndListsEveryRowAndDropsThePick()
         {
+            User("مریم", "احمدی", "maryam", "456");
             Newuser_Frm form = this.Open<Newuser_Frm>();
+            Raise(Grid(form), 0, "OnClick", EventArgs.Empty);
             this.Press(form, "btn_new");
             Type(form, "علی", "رضایی", "ali", "123", "123");
-            User("مریم", "احمدی", "maryam", "456");
+            User("رضا", "کریمی", "reza", "789");
             this.Press(form, "btn_refresh");
             Assert.Equal(new[] { "", "", "", "", "" }, Texts(form));
-            Assert.Equal(1, Grid(form).Rows.Count);
+            Assert.Equal(2, Grid(form).Rows.Count);
             Assert.Equal(new[] { true, false, true, true }, Buttons(form));
+            this.Press(form, "btn_edit");
+            Assert.Equal(new[] { "مریم|احمدی|maryam|456", "رضا|کریمی|reza|789" }, Rows(AllRows));
+            Assert.Equal(new[] { "هشدار" }, this.dialogs);
         }
     }
 }
