@@ -92,6 +92,17 @@ namespace BrineTo
             return value == null ? null : value.Replace("'", "''");
         }
 
+        /// <summary>Warns and answers false when the password and its repeat differ.</summary>
+        private bool PasswordsMatch()
+        {
+            if (this.txt_password.Text != this.txt_repassword.Text)
+            {
+                MessageBox.Show("رمز عبور و تکرار آن یکسان نیست", "هشدار", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return false;
+            }
+            return true;
+        }
+
         private void btn_new_Click(object sender, EventArgs e)
         {
             this.Disable_Btn();
@@ -124,9 +135,8 @@ namespace BrineTo
                 MessageBox.Show("ابتدا کاربر مورد نظر را از جدول انتخاب کنید", "هشدار", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
-            if (this.txt_password.Text != this.txt_repassword.Text)
+            if (!this.PasswordsMatch())
             {
-                MessageBox.Show("رمز عبور و تکرار آن یکسان نیست", "هشدار", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
             this.dbs.connect();
@@ -138,9 +148,8 @@ namespace BrineTo
 
         private void btn_save_Click(object sender, EventArgs e)
         {
-            if (this.txt_password.Text != this.txt_repassword.Text)
+            if (!this.PasswordsMatch())
             {
-                MessageBox.Show("رمز عبور و تکرار آن یکسان نیست", "هشدار", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
             this.dbs.connect();
