@@ -92,7 +92,7 @@ namespace BrineTo
                 return;
             }
             this.dbs.connect();
-            this.dbs.docommand(string.Concat(new object[] { "Update TblDegree Set degree=N'", Quote(this.com_madrak.Text), "',reshte=N'", Quote(this.txt_reshte.Text), "' Where ID='", Quote(this.id), "'" }));
+            this.dbs.docommand("Update TblDegree Set degree=N'" + Quote(this.com_madrak.Text) + "',reshte=N'" + Quote(this.txt_reshte.Text) + "' Where ID='" + Quote(this.id) + "'");
             this.dbs.disconnect();
             this.FullGrid();
             this.Enable_Btn();
@@ -112,7 +112,7 @@ namespace BrineTo
         private void btn_save_Click(object sender, EventArgs e)
         {
             this.dbs.connect();
-            this.dbs.docommand(string.Concat(new object[] { "Insert Into TblDegree(degree,reshte) Values(N'", Quote(this.com_madrak.Text), "',N'", Quote(this.txt_reshte.Text), "')" }));
+            this.dbs.docommand("Insert Into TblDegree(degree,reshte) Values(N'" + Quote(this.com_madrak.Text) + "',N'" + Quote(this.txt_reshte.Text) + "')");
             this.dbs.disconnect();
             this.FullGrid();
             this.Enable_Btn();
@@ -287,19 +287,17 @@ namespace BrineTo
             this.label3.Text = "رشته تحصیلی :";
             this.label3.TextAlign = ContentAlignment.MiddleRight;
             this.toolStrip1.Dock = DockStyle.Bottom;
-            ToolStripItemCollection items = this.toolStrip1.Items;
-            ToolStripItem[] toolStripItemArray1 = new ToolStripItem[10];
-            toolStripItemArray1[0] = this.btn_new;
-            toolStripItemArray1[1] = this.toolStripSeparator1;
-            toolStripItemArray1[2] = this.btn_save;
-            toolStripItemArray1[3] = this.toolStripSeparator2;
-            toolStripItemArray1[4] = this.btn_edit;
-            toolStripItemArray1[5] = this.toolStripSeparator3;
-            toolStripItemArray1[6] = this.btn_delete;
-            toolStripItemArray1[7] = this.toolStripSeparator4;
-            toolStripItemArray1[8] = this.btn_cancel;
-            toolStripItemArray1[9] = this.toolStripSeparator5;
-            items.AddRange(toolStripItemArray1);
+            this.toolStrip1.Items.AddRange(new ToolStripItem[] {
+                this.btn_new,
+                this.toolStripSeparator1,
+                this.btn_save,
+                this.toolStripSeparator2,
+                this.btn_edit,
+                this.toolStripSeparator3,
+                this.btn_delete,
+                this.toolStripSeparator4,
+                this.btn_cancel,
+                this.toolStripSeparator5});
             this.toolStrip1.Location = new Point(0, 0x223);
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.RightToLeft = RightToLeft.Yes;
@@ -367,9 +365,7 @@ namespace BrineTo
             this.label1.TextAlign = ContentAlignment.MiddleRight;
             this.com_madrak.Font = new Font("B Yekan", 9.75f);
             this.com_madrak.FormattingEnabled = true;
-            ComboBox.ObjectCollection comboItems = this.com_madrak.Items;
-            object[] objArray1 = new object[] { "زیر دیپلم", "دیپلم", "فوق دیپلم", "لیسانس", "فوق لیسانس", "دکتری", "مدارک بالاتر" };
-            comboItems.AddRange(objArray1);
+            this.com_madrak.Items.AddRange(new object[] { "زیر دیپلم", "دیپلم", "فوق دیپلم", "لیسانس", "فوق لیسانس", "دکتری", "مدارک بالاتر" });
             this.com_madrak.Location = new Point(0x113, 15);
             this.com_madrak.Name = "com_madrak";
             this.com_madrak.RightToLeft = RightToLeft.Yes;
