@@ -178,7 +178,7 @@ namespace BrineTo
             this.Gridview_User.Columns[2].HeaderText = "نام خانوادگی";
             this.Gridview_User.Columns[3].HeaderText = "نام کاربری";
             this.Gridview_User.Columns[4].HeaderText = "رمز عبور";
-            this.Gridview_User.Columns[1].Width = 0x6e;
+            this.Gridview_User.Columns[1].Width = 110;
             this.Gridview_User.Columns[2].Width = 134;
             this.Gridview_User.Columns[3].Width = 110;
             this.Gridview_User.Columns[4].Width = 110;
