@@ -87,7 +87,7 @@ namespace BrineTo
             base.Dispose(disposing);
         }
 
-        private static string Sql(string value)
+        private static string Quote(string value)
         {
             return value == null ? null : value.Replace("'", "''");
         }
@@ -122,7 +122,7 @@ namespace BrineTo
             if (MessageBox.Show("آیا مطمئن به حذف کاربر مورد نظر می باشد", "هشدار", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
                 this.dbs.connect();
-                this.dbs.docommand("Delete From TblLogin Where ID='" + Sql(this.id) + "'");
+                this.dbs.docommand("Delete From TblLogin Where ID='" + Quote(this.id) + "'");
                 this.dbs.disconnect();
                 this.FullGrid();
             }
@@ -140,7 +140,7 @@ namespace BrineTo
                 return;
             }
             this.dbs.connect();
-            this.dbs.docommand("Update TblLogin Set fname=N'" + Sql(this.txt_fname.Text) + "',lname=N'" + Sql(this.txt_lname.Text) + "',username=N'" + Sql(this.txt_username.Text) + "',password=N'" + Sql(this.txt_password.Text) + "' Where ID='" + Sql(this.id) + "'");
+            this.dbs.docommand("Update TblLogin Set fname=N'" + Quote(this.txt_fname.Text) + "',lname=N'" + Quote(this.txt_lname.Text) + "',username=N'" + Quote(this.txt_username.Text) + "',password=N'" + Quote(this.txt_password.Text) + "' Where ID='" + Quote(this.id) + "'");
             this.dbs.disconnect();
             this.FullGrid();
             MessageBox.Show("عملیات ویرایش اطلاعات کاربر با موفقیت انجام شد", "پیغام", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -153,7 +153,7 @@ namespace BrineTo
                 return;
             }
             this.dbs.connect();
-            this.dbs.docommand("Insert Into TblLogin(fname,lname,username,password) Values(N'" + Sql(this.txt_fname.Text) + "',N'" + Sql(this.txt_lname.Text) + "','" + Sql(this.txt_username.Text) + "','" + Sql(this.txt_password.Text) + "')");
+            this.dbs.docommand("Insert Into TblLogin(fname,lname,username,password) Values(N'" + Quote(this.txt_fname.Text) + "',N'" + Quote(this.txt_lname.Text) + "','" + Quote(this.txt_username.Text) + "','" + Quote(this.txt_password.Text) + "')");
             this.dbs.disconnect();
             this.empty();
             this.Enable_Btn();
